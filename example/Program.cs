@@ -4,13 +4,14 @@ using System;
 using System.Threading;
 using Nirvana;
 using UnityEngine;
+using Phone = com.nirvana.android;
 
 Player.Load(typeof(Scheduler).Assembly);
 
 AudioPlayer.Play("file:///sdcard/theme.ogg");
-Console.WriteLine("playing: " + com.nirvana.android.AudioPlayer.playing);
+Console.WriteLine("playing: " + Phone.AudioPlayer.playing);
 AudioPlayer.Stop();
-Console.WriteLine("after stop: " + (com.nirvana.android.AudioPlayer.playing ?? "nothing"));
+Console.WriteLine("after stop: " + (Phone.AudioPlayer.playing ?? "nothing"));
 
 var started = AudioRecorder.Start();
 Console.WriteLine("recording started: " + started + ", second start: " + AudioRecorder.Start());
@@ -24,3 +25,24 @@ var javaThread = new Thread(() => Scheduler.PostTask(() => Console.WriteLine("ta
 javaThread.Start();
 javaThread.Join();
 Player.Frame();
+
+DialogManager.ShowMessage("Notice", "Maintenance at 02:00", "OK", () => Console.WriteLine("message dialog: OK pressed"));
+Phone.DialogManager.pressButton("OK");
+DialogManager.ShowConfirm("Shop", "Buy 60 diamonds?", "Buy", () => Console.WriteLine("confirm dialog: bought"), "Cancel", () => Console.WriteLine("confirm dialog: cancelled"));
+Phone.DialogManager.pressButton("Cancel");
+Player.Frame();
+
+ImagePicker.PickFromCamera(1024, 256, (picked, scaled) => Console.WriteLine("camera pick: " + picked + ", scaled: " + scaled));
+Phone.ImagePicker.finishPick("/sdcard/DCIM/avatar.jpg");
+ImagePicker.PickFromPhoto(1024, 256, (picked, scaled) => Console.WriteLine("photo pick cancelled: " + (picked == null && scaled == null)));
+Phone.ImagePicker.finishPick(null);
+Player.Frame();
+
+var inOneHour = DateTimeOffset.UtcNow.AddHours(1).ToUnixTimeMilliseconds();
+LocalNotification.SendNotification(1, inOneHour, "Energy", "Your energy is full", new Color32(255, 128, 0, 255));
+LocalNotification.SendRepeatingNotification(2, inOneHour, LocalNotification.CalendarUnit.Week, "Boss", "The weekly boss is back", new Color32(0, 128, 255, 255));
+LocalNotification.CancelNotification(1);
+foreach (var notification in Phone.LocalNotification.notifications)
+{
+    Console.WriteLine("notification " + notification.Key + " after cancelling 1: " + string.Join(", ", notification.Value));
+}
