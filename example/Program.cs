@@ -46,3 +46,44 @@ foreach (var notification in Phone.LocalNotification.notifications)
 {
     Console.WriteLine("notification " + notification.Key + " after cancelling 1: " + string.Join(", ", notification.Value));
 }
+
+ChannelAgent.InitializedEvent += success => Console.WriteLine("channel initialized: " + success);
+ChannelAgent.LoginEvent += login => Console.WriteLine("logged in: account " + login.AccountID + ", user " + login.UserName + ", token " + login.Token
+    + ", time " + login.TimeStamp + ", type " + login.AccountType + ", fcm " + login.FcmFlag + ", error '" + login.Error + "'");
+ChannelAgent.LogoutEvent += () => Console.WriteLine("logged out");
+ChannelAgent.ExitEvent += () => Console.WriteLine("exited");
+ChannelAgent.FaceBookEvent += json => Console.WriteLine("facebook page: " + json);
+ChannelAgent.MemberCenterEvent += json => Console.WriteLine("member center: " + json);
+ChannelAgent.CheckServerEvent += json => Console.WriteLine("server check: " + json);
+ChannelAgent.ShowStoredvalueEvent += json => Console.WriteLine("stored value: " + json);
+
+var user = new ChannelUserInfo
+{
+    ZoneID = 3, ZoneName = "East", RoleID = 1001, RoleName = "Li \"the\" \\Blade", RoleLevel = 12, Currency = 500,
+    Diamond = 60, VIP = 2, GuildName = null, UserID = "10001", CreateTime = 1765600000L, Reserved = "",
+};
+Console.WriteLine("channel: " + ChannelAgent.GetChannelID());
+ChannelAgent.Initialize();
+ChannelAgent.Login(user);
+ChannelAgent.ReportEnterZone(user);
+ChannelAgent.ReportCreateRole(user);
+ChannelAgent.ReportLoginRole(user);
+ChannelAgent.ReportLevelUp(user);
+ChannelAgent.ReportLogoutRole(user);
+ChannelAgent.Pay(user, "order-7", "diamond_60", 6.0);
+ChannelAgent.FacebookActive("share");
+ChannelAgent.MemberCenterActive("profile");
+ChannelAgent.CheckServer("status");
+ChannelAgent.ShowStoredvalue("diamonds");
+ChannelAgent.OpenWebView("https://game.example/notice");
+ChannelAgent.Logout(user);
+ChannelAgent.Exit();
+Player.Frame();
+
+Console.WriteLine("web view opened: " + Application.OpenedURL);
+var agent = com.nirvana.channel.ChannelAgent.getInstance();
+foreach (var request in agent.requests)
+{
+    Console.WriteLine("agent got: " + string.Join(" | ", request));
+}
+Console.WriteLine("order-7 paid: " + agent.paidOrders["order-7"]);

@@ -21,15 +21,20 @@ namespace Nirvana
         public string Reserved { get; set; }
 
         /// <summary>
-        /// Built by string formatting without escaping, so a quote or backslash in a name breaks
-        /// the JSON; a null string property comes out as an empty quoted string, not as JSON null.
+        /// Built by string formatting, with a quote or backslash in a string property escaped; a
+        /// null string property comes out as an empty quoted string, not as JSON null.
         /// </summary>
         internal string GetJson()
         {
             return string.Format(
                 "{{\"zoneID\": {0}, \"zoneName\": \"{1}\", \"roleID\": {2}, \"roleName\": \"{3}\", \"roleLevel\": {4}, \"currency\": {5}, \"diamond\": {6}, \"vip\": {7}, \"guildName\": \"{8}\", \"userID\": \"{9}\", \"createTime\": {10}, \"reserved\": \"{11}\"}}",
-                ZoneID, ZoneName, RoleID, RoleName, RoleLevel, Currency, Diamond, VIP, GuildName, UserID, CreateTime, Reserved
+                ZoneID, Escape(ZoneName), RoleID, Escape(RoleName), RoleLevel, Currency, Diamond, VIP, Escape(GuildName), Escape(UserID), CreateTime, Escape(Reserved)
             );
+        }
+
+        private static string Escape(string value)
+        {
+            return value == null ? "" : value.Replace("\\", "\\\\").Replace("\"", "\\\"");
         }
     }
 }

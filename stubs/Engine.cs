@@ -12,7 +12,7 @@ namespace UnityEngine
         /// <summary>
         /// The player's bundle id.
         /// </summary>
-        public static string identifier { get; set; } = "com.nirvana.game";
+        public static string identifier { get; } = "com.nirvana.game";
 
         /// <summary>
         /// The last URL the game asked to open; there is no browser here.

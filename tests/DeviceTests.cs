@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using UnityEngine;
@@ -59,6 +60,8 @@ namespace Nirvana.Tests
         public void TasksFromAnotherThreadRunAtTheNextFrameOnItsThreadInOrder()
         {
             var ran = new List<string>();
+            var errors = new StringWriter();
+            Console.SetError(errors);
             var poster = new Thread(() =>
             {
                 Scheduler.PostTask(() =>
@@ -76,6 +79,7 @@ namespace Nirvana.Tests
             Player.Frame();
             var frameThread = Environment.CurrentManagedThreadId;
             Assert.Equal(new[] { "first on " + frameThread, "second on " + frameThread }, ran);
+            Assert.Contains("a failing task", errors.ToString());
             Player.Frame();
             Assert.Equal("posted during the frame", ran[2]);
         }
