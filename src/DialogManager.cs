@@ -8,7 +8,7 @@ namespace Nirvana
     /// </summary>
     public static class DialogManager
     {
-        private static AndroidJavaClass dialogManager;
+        private static AndroidJavaClass dialogManagerClass;
 
         public static void ShowMessage(string title, string message, string buttonLabel, Action buttonListener)
         {
@@ -25,11 +25,11 @@ namespace Nirvana
 
         private static AndroidJavaClass GetDialogManager()
         {
-            if (dialogManager == null)
+            if (dialogManagerClass == null)
             {
-                dialogManager = new AndroidJavaClass("com.nirvana.android.DialogManager");
+                dialogManagerClass = new AndroidJavaClass("com.nirvana.android.DialogManager");
             }
-            return dialogManager;
+            return dialogManagerClass;
         }
 
         /// <summary>

@@ -23,7 +23,7 @@ namespace Nirvana
             Quarter
         }
 
-        private static AndroidJavaClass localNotification;
+        private static AndroidJavaClass localNotificationClass;
 
         public static void SendNotification(int id, long triggerAtMillis, string title, string message, Color32 color, string icon = "", bool sound = true, bool vibrate = true, bool lights = true)
         {
@@ -89,12 +89,12 @@ namespace Nirvana
 
         private static AndroidJavaClass GetLocalNotification()
         {
-            if (localNotification == null)
+            if (localNotificationClass == null)
             {
-                localNotification = 
+                localNotificationClass = 
                     new AndroidJavaClass("com.nirvana.android.LocalNotification");
             }
-            return localNotification;
+            return localNotificationClass;
         }
     }
 }
